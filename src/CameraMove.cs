@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class CameraMove : MonoBehaviour
+{
+	public static bool isStop;
+	public static bool isGameover;
+	public static bool isrun;
+	public static float cmaeraY;
+
+	void Start ()
+	{
+		// The statics outlive a level load, so each game begins fresh.
+		isStop = false;
+		isGameover = false;
+		isrun = false;
+		cmaeraY = transform.localPosition.y;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if (!isrun || isStop || isGameover)
+			return;
+		// Rises with the bird and never goes down.
+		if (PlayerBird.yyy > transform.localPosition.y) {
+			transform.localPosition = new Vector3 (transform.localPosition.x, PlayerBird.yyy, transform.localPosition.z);
+		}
+		cmaeraY = transform.localPosition.y;
+		// Half the 720-high screen below the camera, the bird is lost.
+		if (cmaeraY - PlayerBird.yyy > 360) {
+			isGameover = true;
+			MusicControl.instance.PlayGameover ();
+			DataManager.SetBestScore ((int)cmaeraY);
+		}
+	}
+}
