@@ -78,7 +78,7 @@ public static class Program
 	static GameObject Child (string name, GameObject parent, float x, float y)
 	{
 		GameObject go = new GameObject (name);
-		go.transform.parent = parent == null ? null : parent.transform;
+		go.transform.parent = parent.transform;
 		go.transform.localPosition = new Vector3 (x, y, 0);
 		return go;
 	}
@@ -117,11 +117,11 @@ public static class Program
 		bird = player.AddComponent<PlayerBird> ();
 		bird.jumpBtn = Child ("JumpButton", root, 0, -300).AddComponent<UIButton> ();
 
-		RoadManager roads = Child ("RoadManager", null, 0, 0).AddComponent<RoadManager> ();
+		RoadManager roads = new GameObject ("RoadManager").AddComponent<RoadManager> ();
 		roads.playerBird = player;
 		roads.roadItem = new GameObject[] { Platform (root, 160), Platform (root, 240) };
 
-		GameObject viewCam = Child ("ViewportCamera", null, 0, 0);
+		GameObject viewCam = new GameObject ("ViewportCamera");
 		viewCam.AddComponent<Camera> ();
 		viewport = viewCam.AddComponent<UIViewport> ();
 		viewport.topLeft = Child ("TopLeft", cam, 200, 300).transform;
