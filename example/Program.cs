@@ -66,7 +66,7 @@ public static class Program
 		if (Application.loadedLevel == 0)
 			return string.Format ("sound icon {0}, best score {1}, music volume {2}", mainui.soundIcon.spriteName, mainui.bestScore.text, MusicControl.instance.auds.volume);
 		Vector3 p = bird.transform.localPosition;
-		return string.Format ("bird ({0:F1}, {1:F1}), camera y {2:F1}, platforms {3}, grounded {4}, gameover {5}, viewport {6}", p.x, p.y, CameraMove.cmaeraY,
+		return string.Format ("bird ({0:F1}, {1:F1}), camera y {2:F1}, platforms {3}, grounded {4}, gameover {5}, viewport {6}", p.x, p.y, CameraMove.cameraY,
 			Alive<RoadItem> ().Length, bird.GetComponent<CharacterController> ().isGrounded, CameraMove.isGameover, viewport.camera.rect);
 	}
 

@@ -5,7 +5,7 @@ public class CameraMove : MonoBehaviour
 	public static bool isStop;
 	public static bool isGameover;
 	public static bool isrun;
-	public static float cmaeraY;
+	public static float cameraY;
 
 	void Start ()
 	{
@@ -13,7 +13,7 @@ public class CameraMove : MonoBehaviour
 		isStop = false;
 		isGameover = false;
 		isrun = false;
-		cmaeraY = transform.localPosition.y;
+		cameraY = transform.localPosition.y;
 	}
 	
 	// Update is called once per frame
@@ -22,15 +22,15 @@ public class CameraMove : MonoBehaviour
 		if (!isrun || isStop || isGameover)
 			return;
 		// Rises with the bird and never goes down.
-		if (PlayerBird.yyy > transform.localPosition.y) {
-			transform.localPosition = new Vector3 (transform.localPosition.x, PlayerBird.yyy, transform.localPosition.z);
+		if (PlayerBird.birdY > transform.localPosition.y) {
+			transform.localPosition = new Vector3 (transform.localPosition.x, PlayerBird.birdY, transform.localPosition.z);
 		}
-		cmaeraY = transform.localPosition.y;
+		cameraY = transform.localPosition.y;
 		// Half the 720-high screen below the camera, the bird is lost.
-		if (cmaeraY - PlayerBird.yyy > 360) {
+		if (cameraY - PlayerBird.birdY > 360) {
 			isGameover = true;
 			MusicControl.instance.PlayGameover ();
-			DataManager.SetBestScore ((int)cmaeraY);
+			DataManager.SetBestScore ((int)cameraY);
 		}
 	}
 }

@@ -10,7 +10,7 @@ public class PlayerBird : MonoBehaviour
     /// <summary>
     /// Local y is published for RoadManager's spawn distance check.
     /// </summary>
-    public static float yyy;
+    public static float birdY;
 
     public bool isjump;
 
@@ -32,7 +32,7 @@ public class PlayerBird : MonoBehaviour
     {
         if (CameraMove.isStop || CameraMove.isGameover)
             return;
-        yyy = transform.localPosition.y;
+        birdY = transform.localPosition.y;
 
         CharacterController controller = GetComponent<CharacterController>();
 

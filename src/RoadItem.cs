@@ -57,7 +57,7 @@ public class RoadItem : MonoBehaviour {
             collider.isTrigger = false;
         }
         // Removed once 700 units below the camera.
-        if (CameraMove.cmaeraY - transform.localPosition.y > 700)
+        if (CameraMove.cameraY - transform.localPosition.y > 700)
         {
             Destroy(gameObject);
         }

@@ -21,7 +21,7 @@ public class RoadManager : MonoBehaviour {
 	void Update () {
 	
         // One platform per frame until the next spawn height is 1500 above the bird.
-        if (roadHeight - PlayerBird.yyy < 1500)
+        if (roadHeight - PlayerBird.birdY < 1500)
         {
             // The cast applies before the integer division. Bands: below 6000 random, 6000-11999
             // fixed columns, 12000-17999 moving columns, higher random. The start of -300 gives 0.

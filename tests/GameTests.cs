@@ -132,13 +132,13 @@ public class GameTests
 	public void CameraClimbsWithTheBirdAndAFallPastItEndsTheGame ()
 	{
 		Run ("begin", "jump", "tilt 3", "frames 300");
-		Assert.InRange (Program.bird.transform.localPosition.y - CameraMove.cmaeraY, 0, 50);
+		Assert.InRange (Program.bird.transform.localPosition.y - CameraMove.cameraY, 0, 50);
 		Run ("frames 300");
-		float top = CameraMove.cmaeraY;
+		float top = CameraMove.cameraY;
 		Assert.True (Program.bird.transform.localPosition.y < top);
 		Run ("frames 300");
 		Assert.True (CameraMove.isGameover);
-		Assert.Equal (top, CameraMove.cmaeraY);
+		Assert.Equal (top, CameraMove.cameraY);
 		Assert.Contains ("[audio] gameover at 1", output.ToString ());
 		Assert.Equal ((int)top, DataManager.GetBestScore ());
 		Vector3 stopped = Program.bird.transform.localPosition;
