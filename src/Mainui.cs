@@ -44,7 +44,7 @@ public class Mainui : MonoBehaviour
 		DataManager.SetMusicVoice ();
 		CheckSoundBtn ();
 		if (DataManager.voiceNum % 3 == 0) {
-			MusicControl.instance.ShowGd ();		
+			MusicControl.instance.ShowAd ();		
 		}
 	}
 	

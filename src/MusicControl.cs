@@ -46,11 +46,11 @@ public class MusicControl : MonoBehaviour
 	{
 		self.PlayOneShot (gameover, DataManager.soundVoice);
 	}
-	public void Playreaease()
+	public void PlayRelease()
 	{
 		self.PlayOneShot (release, DataManager.soundVoice);
 	}
-	public void ShowGd ()
+	public void ShowAd ()
 	{
 		AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject> ("currentActivity");

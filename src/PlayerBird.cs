@@ -45,7 +45,7 @@ public class PlayerBird : MonoBehaviour
             moveDirection *= speed;
             if (isjump)
             {
-                MusicControl.instance.Playreaease();
+                MusicControl.instance.PlayRelease();
                 CameraMove.isrun = true;
                 moveDirection.y = jumpSpeed;
                 isjump = false;
@@ -73,7 +73,7 @@ public class PlayerBird : MonoBehaviour
             isUp = false;
         }
     }
-    public void jumpClick(GameObject go, bool istru)
+    public void jumpClick(GameObject go, bool isPressed)
     {
         isjump = true;
     }
