@@ -101,7 +101,7 @@ public class CameraAdjust : MonoBehaviour {
 			return;
 
 		// 宽高比需要调整
-		cam.aspect = (float)(this.targetWidth) / (float)(this.targetHeight);
+		cam.aspect = (float)this.targetWidth / this.targetHeight;
 	}
 
 	void ProcessCameraBlackEdge(Camera cam)

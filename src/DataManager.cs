@@ -27,10 +27,9 @@ public class DataManager  {
 
 	public static void SetBestScore (int score)
 	{
-		int tempScore = GetBestScore ();
 		// Only a strictly higher score overwrites the stored best; ties and lower scores are
 		// ignored.
-		if (score > tempScore) {
+		if (score > GetBestScore ()) {
 			PlayerPrefs.SetInt (BEST_SCORE, score);
 		}
 	}

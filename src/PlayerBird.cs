@@ -25,7 +25,7 @@ public class PlayerBird : MonoBehaviour
 
         // onPress fires on both press and release, and jumpClick ignores the flag, so either one
         // requests a jump.
-        UIEventListener.Get(jumpBtn.gameObject).onPress = new UIEventListener.BoolDelegate(jumpClick);
+        UIEventListener.Get(jumpBtn.gameObject).onPress = jumpClick;
     }
     // Update is called once per frame
     void Update()
