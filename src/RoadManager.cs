@@ -53,34 +53,34 @@ public class RoadManager : MonoBehaviour {
         // id is 0 or 1, so roadItem needs at least two prefabs.
         id = Random.Range(0, 2);
 
-        GameObject temp = (GameObject)Instantiate(roadItem[id], pos, transform.rotation);
+        GameObject road = (GameObject)Instantiate(roadItem[id], pos, transform.rotation);
         // Parented under the bird's parent, then localPosition is reset so pos is in that space.
-        temp.transform.parent = playerBird.transform.parent;
-        temp.transform.localPosition = pos;
-        temp.transform.localScale = Vector3.one;
+        road.transform.parent = playerBird.transform.parent;
+        road.transform.localPosition = pos;
+        road.transform.localScale = Vector3.one;
         roadHeight += Random.Range(150f, 400f);
         // Checked after the gap is added, so the platform just placed crossing 6000 is asked to
         // move.
         if (roadHeight > distanceNum)
         {
-            temp.GetComponent<RoadItem>().isMove = true;
-            temp.name = "sss1";
+            road.GetComponent<RoadItem>().isMove = true;
+            road.name = "sss1";
         }
     }
 
 
     private void CreateRoad1()
     {
-        // xx is -1, 0 or 1: three columns at -240, 0 and 240.
-        int xx = Random.Range(-1, 2);
-        Vector3 pos = new Vector3(240 * xx, roadHeight, 0);
+        // column is -1, 0 or 1: three columns at -240, 0 and 240.
+        int column = Random.Range(-1, 2);
+        Vector3 pos = new Vector3(240 * column, roadHeight, 0);
 
         id = Random.Range(0, 2);
 
-        GameObject temp = (GameObject)Instantiate(roadItem[id], pos, transform.rotation);
-        temp.transform.parent = playerBird.transform.parent;
-        temp.transform.localPosition = pos;
-        temp.transform.localScale = Vector3.one;
+        GameObject road = (GameObject)Instantiate(roadItem[id], pos, transform.rotation);
+        road.transform.parent = playerBird.transform.parent;
+        road.transform.localPosition = pos;
+        road.transform.localScale = Vector3.one;
         roadHeight += Random.Range(150f, 400f);
     }
 
@@ -88,17 +88,17 @@ public class RoadManager : MonoBehaviour {
     private void CreateRoad2()
     {
 
-        int xx = Random.Range(-1, 2);
-        Vector3 pos = new Vector3(240 * xx, roadHeight, 0);
+        int column = Random.Range(-1, 2);
+        Vector3 pos = new Vector3(240 * column, roadHeight, 0);
 
         id = Random.Range(0, 2);
       
-        GameObject temp = (GameObject)Instantiate(roadItem[id], pos, transform.rotation);
-        temp.transform.parent = playerBird.transform.parent;
-        temp.transform.localPosition = pos;
-        temp.transform.localScale = Vector3.one;
-        temp.GetComponent<RoadItem>().isMove = true;
-        temp.name = "sss";
+        GameObject road = (GameObject)Instantiate(roadItem[id], pos, transform.rotation);
+        road.transform.parent = playerBird.transform.parent;
+        road.transform.localPosition = pos;
+        road.transform.localScale = Vector3.one;
+        road.GetComponent<RoadItem>().isMove = true;
+        road.name = "sss";
         roadHeight += Random.Range(150f, 400f);
     }
 }
