@@ -6,9 +6,6 @@ namespace AnimationOrTween
 
 public enum Trigger
 {
-	/// <summary>
-	/// Values are ordered by name; the shown code never reads their numbers.
-	/// </summary>
 	OnClick,
 	OnHover,
 	OnPress,
